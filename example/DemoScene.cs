@@ -5,13 +5,15 @@ using UnityEngine;
 // parent and axis template, the DesignSpaceManager, and the two selectors with their spaces.
 public static class DemoScene
 {
-	// The example's spaces: x replaced by another type, y removed, z added, the cube moved on x and z
+	// The example's spaces: x replaced by another type, y removed, z added, the cube moved on x, y
+	// and z
 	public static GameObject BuildExample()
 	{
-		return Build(new[] { "Price", "Weight", null }, new Vector3(0.2f, 0.3f, 0f), new[] { "Size", null, "Color" }, new Vector3(0.4f, 0.3f, 0.5f), "Chair", "Table");
+		return Build(new[] { "Price", "Weight", null }, new Vector3(0.2f, 0.3f, 0f), new[] { "Size", null, "Color" }, new Vector3(0.4f, 0.6f, 0.5f), "Chair", "Table");
 	}
 
-	// Axis types come x, y, z; null leaves that axis out. Returns the scene's root object.
+	// Axis types come x, y, z; null leaves that axis out. The starting space's proxy sits under its
+	// Proxies child. Returns the scene's root object.
 	public static GameObject Build(string[] startAxes, Vector3 startCube, string[] endAxes, Vector3 endCube, params string[] endObjects)
 	{
 		var root = new GameObject("Scene");
@@ -23,7 +25,7 @@ public static class DemoScene
 		manager.AxisTemplate.gameObject.SetActive(false);
 
 		var start = MakeSpace("Starting space", root.transform, startAxes, startCube);
-		start.proxyList.Add(Child("Proxy", start.transform).AddComponent<Proxy>());
+		start.proxyList.Add(Child("Proxy", Child("Proxies", start.transform).transform).AddComponent<Proxy>());
 		Child("StartingSpaceSelector", root.transform).AddComponent<StartingSpaceSelector>().startingSpace = start;
 		var end = MakeSpace("Ending space", root.transform, endAxes, endCube);
 		foreach (var name in endObjects)
@@ -67,6 +69,12 @@ public static class DemoScene
 		axis.attribute.attributeType = type;
 		axis.controlGrabbable = Child("Handle", axis.transform);
 		return axis;
+	}
+
+	// The proxies left under the space's Proxies child
+	public static int Proxies(DesignSpace space)
+	{
+		return space.transform.Cast<Transform>().Single(child => child.gameObject.name == "Proxies").Cast<Transform>().Count();
 	}
 
 	private static GameObject Child(string name, Transform parent)

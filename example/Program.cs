@@ -18,6 +18,5 @@ for (float time = 0f; time < LocalAnimation.duration; time += frame)
 foreach (var step in SimilarityViewManager.instance.SimilaritySteps)
 {
 	var selected = string.Join(", ", step._gameObjectList.Select(selection => selection.name));
-	var proxy = step.transform.Cast<Transform>().Any(child => child.GetComponent<Proxy>());
-	Console.WriteLine($"space {step.DesignSpaceID} (from {step.originalSpaceIndex}): axes {DemoScene.Axes(step)}, cube {step.controlCube.transform.localPosition}, selected [{selected}], at {step.transform.localPosition} turned {step.transform.localRotation}, proxy child: {proxy}");
+	Console.WriteLine($"space {step.DesignSpaceID} (from {step.originalSpaceIndex}): axes {DemoScene.Axes(step)}, cube {step.controlCube.transform.localPosition}, selected [{selected}], at {step.transform.localPosition} turned {step.transform.localRotation}, proxies: {DemoScene.Proxies(step)}");
 }

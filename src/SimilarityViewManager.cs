@@ -67,7 +67,12 @@ public class SimilarityViewManager : MonoBehaviour
 		startingSpace = StartingSpaceSelector.instance.startingSpace;
 		endingSpace = EndingSpaceSelector.instance.endingSpace;
 
-		// A fresh list each call, so indexes start again from the first preview.
+		// The previous row is removed, and a fresh list each call starts indexes again from the first
+		// preview.
+		foreach (DesignSpace space in SimilaritySteps)
+		{
+			Destroy(space.gameObject);
+		}
 		SimilaritySteps = new List<DesignSpace>();
 
 		// The flag is raised only around the Instantiate call below, so the clone carries it while
@@ -90,9 +95,11 @@ public class SimilarityViewManager : MonoBehaviour
         }
         for (int i = 0; i < DSClone.proxyList.Count; i++)
         {
-			// Clears the clone's proxy entries as well, since they may not be direct children of
-			// the clone.
-			Destroy(DSClone.proxyList[i]);
+			// Removes the clone's proxy objects as well, since they may not be direct children of
+			// the clone. Each is detached first, as the later steps are copied from this clone
+			// before the destroy is carried out.
+			DSClone.proxyList[i].transform.parent = null;
+			Destroy(DSClone.proxyList[i].gameObject);
 			print("Destroy the proxy");
         }
 		// New empty lists so later steps, which are cloned from this one, start with no proxies
@@ -210,8 +217,8 @@ public class SimilarityViewManager : MonoBehaviour
 			}
         }
 
-		//3: check the delta in the x positions and move the cube
-		if(SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.x != endingSpace.controlCube.transform.localPosition.x)
+		//3: check the delta in the x positions and move the cube, along an x axis the ending space has
+		if(endingSpace.x_attr && SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.x != endingSpace.controlCube.transform.localPosition.x)
         {
 			//Spawn a design space for the moved cube
 			var DSClone1 = Instantiate(SimilaritySteps[SimilaritySteps.Count - 1], new Vector3(0, 0, 0), Quaternion.identity, SimilaritySpaces.transform);
@@ -327,8 +334,8 @@ public class SimilarityViewManager : MonoBehaviour
 			}
 		}
 
-		//3: check the delta in the y positions and move the cube
-		if (SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.y != endingSpace.controlCube.transform.localPosition.y)
+		//3: check the delta in the y positions and move the cube, along a y axis the ending space has
+		if (endingSpace.y_attr && SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.y != endingSpace.controlCube.transform.localPosition.y)
 		{
 			//Spawn a design space for the moved cube
 			var DSClone1 = Instantiate(SimilaritySteps[SimilaritySteps.Count - 1], new Vector3(0, 0, 0), Quaternion.identity, SimilaritySpaces.transform);
@@ -439,8 +446,8 @@ public class SimilarityViewManager : MonoBehaviour
 			}
 		}
 
-		//3: check the delta in the z positions and move the cube
-		if (SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.z != endingSpace.controlCube.transform.localPosition.z)
+		//3: check the delta in the z positions and move the cube, along a z axis the ending space has
+		if (endingSpace.z_attr && SimilaritySteps[SimilaritySteps.Count - 1].controlCube.transform.localPosition.z != endingSpace.controlCube.transform.localPosition.z)
 		{
 			//Spawn a design space for the moved cube
 			var DSClone1 = Instantiate(SimilaritySteps[SimilaritySteps.Count - 1], new Vector3(0, 0, 0), Quaternion.identity, SimilaritySpaces.transform);
@@ -514,12 +521,12 @@ public class SimilarityViewManager : MonoBehaviour
 				else if (DS[i].y_attr && querySpace.x_attr.attribute.attributeType == DS[i].y_attr.attribute.attributeType) //x<->y
 				{
 					instanceDSPosition += new Vector3(DS[i].controlCube.transform.localPosition.y, 0, 0);
-					querySpaceDSPosition += new Vector3(0, querySpace.controlCube.transform.localPosition.x, 0);
+					querySpaceDSPosition += new Vector3(querySpace.controlCube.transform.localPosition.x, 0, 0);
 				}
 				else if (DS[i].z_attr && querySpace.x_attr.attribute.attributeType == DS[i].z_attr.attribute.attributeType) //x<->z
 				{
 					instanceDSPosition += new Vector3(DS[i].controlCube.transform.localPosition.z, 0, 0);
-					querySpaceDSPosition += new Vector3(0, querySpace.controlCube.transform.localPosition.x, 0);
+					querySpaceDSPosition += new Vector3(querySpace.controlCube.transform.localPosition.x, 0, 0);
 				}
 			}
 
@@ -529,7 +536,7 @@ public class SimilarityViewManager : MonoBehaviour
 				if (DS[i].x_attr && querySpace.y_attr.attribute.attributeType == DS[i].x_attr.attribute.attributeType) //y<->x
 				{
 					instanceDSPosition += new Vector3(0, DS[i].controlCube.transform.localPosition.x, 0);
-					querySpaceDSPosition += new Vector3(querySpace.controlCube.transform.localPosition.y, 0, 0);
+					querySpaceDSPosition += new Vector3(0, querySpace.controlCube.transform.localPosition.y, 0);
 				}
 				else if (DS[i].y_attr && querySpace.y_attr.attribute.attributeType == DS[i].y_attr.attribute.attributeType) //y<->y
 				{
@@ -539,7 +546,7 @@ public class SimilarityViewManager : MonoBehaviour
 				else if (DS[i].z_attr && querySpace.y_attr.attribute.attributeType == DS[i].z_attr.attribute.attributeType) //y<->z
 				{
 					instanceDSPosition += new Vector3(0, DS[i].controlCube.transform.localPosition.z, 0);
-					querySpaceDSPosition += new Vector3(0, 0, querySpace.controlCube.transform.localPosition.y);
+					querySpaceDSPosition += new Vector3(0, querySpace.controlCube.transform.localPosition.y, 0);
 				}
 			}
 
@@ -549,12 +556,12 @@ public class SimilarityViewManager : MonoBehaviour
 				if (DS[i].x_attr && querySpace.z_attr.attribute.attributeType == DS[i].x_attr.attribute.attributeType) //z<->x
 				{
 					instanceDSPosition += new Vector3(0, 0, DS[i].controlCube.transform.localPosition.x);
-					querySpaceDSPosition += new Vector3(querySpace.controlCube.transform.localPosition.z, 0, 0);
+					querySpaceDSPosition += new Vector3(0, 0, querySpace.controlCube.transform.localPosition.z);
 				}
 				else if (DS[i].y_attr && querySpace.z_attr.attribute.attributeType == DS[i].y_attr.attribute.attributeType) //z<->y
 				{
 					instanceDSPosition += new Vector3(0, 0, DS[i].controlCube.transform.localPosition.y);
-					querySpaceDSPosition += new Vector3(0, querySpace.controlCube.transform.localPosition.z, 0);
+					querySpaceDSPosition += new Vector3(0, 0, querySpace.controlCube.transform.localPosition.z);
 				}
 				else if (DS[i].z_attr && querySpace.z_attr.attribute.attributeType == DS[i].z_attr.attribute.attributeType) //z<->z
 				{

@@ -44,7 +44,12 @@ public class SimilarityViewManagerTests : IDisposable
 		Assert.All(steps.Skip(1), step => Assert.Equal(steps[0].DesignSpaceID, step.directAncestorID));
 		Assert.All(steps, step => Assert.Equal(new Vector3(0.1f, 0.1f, 0.1f), step.transform.localScale));
 		Assert.False(start.isSimilarityPreview);
-		Assert.DoesNotContain(steps[0].transform.Cast<Transform>(), child => child.GetComponent<Proxy>());
+		Assert.All(steps, step => Assert.Equal(0, DemoScene.Proxies(step)));
+
+		// A second call replaces the row
+		manager.UpdateSimilarityList();
+		EngineLoop.Step(0.02f);
+		Assert.Equal(manager.SimilaritySteps.Count, manager.SimilaritySpaces.transform.Cast<Transform>().Count());
 	}
 
 	[Fact]
@@ -65,12 +70,12 @@ public class SimilarityViewManagerTests : IDisposable
 		Assert.True(steps[3].gameObject.activeSelf);
 	}
 
-	// x removed, y added and its cube moved, z of the same type on both sides, and no objects to
-	// select: neither z nor the objects add a step
+	// x removed while its cube x differs, y added and its cube moved, z of the same type on both
+	// sides, and no objects to select: neither the x move, z nor the objects add a step
 	[Fact]
 	public void UpdateSimilarityListBranches()
 	{
-		var manager = Load(DemoScene.Build(new[] { "Price", null, "Color" }, new Vector3(0.2f, 0.3f, 0.4f), new[] { null, "Weight", "Color" }, new Vector3(0.2f, 0.6f, 0.4f)));
+		var manager = Load(DemoScene.Build(new[] { "Price", null, "Color" }, new Vector3(0.2f, 0.3f, 0.4f), new[] { null, "Weight", "Color" }, new Vector3(0.5f, 0.6f, 0.4f)));
 		manager.UpdateSimilarityList();
 
 		var steps = manager.SimilaritySteps;
