@@ -579,13 +579,13 @@ public class SimilarityViewManager : MonoBehaviour
 	/// </summary>
 	public void UpdateSpaceContents()
     {
-        int spaceII = 0;
-        // After this loop spaceII equals the step count, and every step is active, so the check
+        int spaceCount = 0;
+        // After this loop spaceCount equals the step count, and every step is active, so the check
         // below always passes.
         foreach (DesignSpace space in SimilaritySteps)
         {
             space.gameObject.SetActive(true);
-            spaceII++;
+            spaceCount++;
         }
 
 
@@ -594,16 +594,16 @@ public class SimilarityViewManager : MonoBehaviour
             if (SimilaritySteps[i].gameObject.activeSelf)
             {
                 // Setting the position
-                Vector3 offset = new Vector3(0.25f * spaceII, 0.0f, 0.0f);
+                Vector3 offset = new Vector3(0.25f * spaceCount, 0.0f, 0.0f);
                 // The offset is local, so the row follows the SimilaritySpaces parent it was
                 // spawned under.
                 SimilaritySteps[i].transform.AnimateLocalPosition(offset);
                 // Each preview takes the parent's local rotation so the whole row faces the same
                 // way.
                 SimilaritySteps[i].AnimateLocalRotation(SimilaritySpaces.transform.localRotation);
-                // spaceII counts down once per placed step, which keeps the offsets distinct and
+                // spaceCount counts down once per placed step, which keeps the offsets distinct and
                 // in list order.
-                spaceII--;
+                spaceCount--;
             }
         }
     }
