@@ -5,16 +5,16 @@ using System.Linq;
 
 public class SimilarityViewManager : MonoBehaviour
 {
-	/// <summary>
-	/// Local placement and rotation of each axis kind under a preview's AxisParent. Every step that
-	/// spawns an axis reapplies these after Instantiate, so the axis sits the same way in every
-	/// preview.
-	/// </summary>
 	private DesignSpace startingSpace;
 	private DesignSpace endingSpace;
 	public DesignSpace SimilarityDSTemplate;
 	public Axis AxisTemplate;
 	public List<DesignSpace> SimilaritySteps;
+	/// <summary>
+	/// Local placement and rotation of each axis kind under a preview's AxisParent. Every step that
+	/// spawns an axis reapplies these after Instantiate, so the axis sits the same way in every
+	/// preview.
+	/// </summary>
 	private Vector3 x_attr_pos = new Vector3(-0.1f, -0.5f, -0.1f);
 	private Quaternion x_attr_rot = Quaternion.Euler(0f, 0f, -90f);
 	private Vector3 y_attr_pos = new Vector3(0.5f, 0.1f, -0.1f);
